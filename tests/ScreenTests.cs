@@ -115,4 +115,80 @@ public class ScreenTests : Fixture
         Assert.Equal("SCORE: 250", Shown);
         Assert.True(UnityEngine.Screen.showCursor);
     }
+
+    [Fact]
+    public void J24_WinScreenAfterBossThenCreditsByPad()
+    {
+        ToGameplay();
+        Play("touch HeroShip, Boss Trigger");
+        Boss boss = GameObject.Find("DragonS(Clone)").GetComponent<Boss>();
+        boss.Hp = 1;
+        Gui.scorecount = 2500;
+        Host.Touch(HeroShot(), boss.gameObject);
+        Play("wait 210");
+        Assert.Contains("You Win!", Shown);
+        Assert.Contains("You've unlocked the Dreambot 3000 Ship!|Thanks for playing|Final Score:3500|Credits", Shown);
+        Play("tap Start");
+        Assert.Equal(GuiManager.ScrState.STATE_CREDITS, Gui.Istate);
+        Assert.False(Gui.audio.isPlaying);
+    }
+
+    [Fact]
+    public void J25_DebugMenuWarpsScoresAndTimeScale()
+    {
+        Play("tap F12");
+        Assert.True(Gui.Paused);
+        Assert.StartsWith("Debug menu|Warp to Start", Shown.Substring(Shown.IndexOf("Debug menu")));
+        Play("click Warp to Middle", "click Add To Score", "click Player Invincible");
+        Assert.Equal(new Vector3(470, 0, 0), Ship.transform.position);
+        Assert.Equal(new Vector3(470.25f, 0, -30), Scroll.transform.position);
+        Assert.Equal(GuiManager.ScrState.STATE_GAMEPLAY, Gui.Istate);
+        Assert.True(Ship.KeysEnabled);
+        Assert.Equal(1, Scroll.StopState);
+        Assert.Equal(3000, Gui.scorecount);
+        Assert.True(Ship.DInvincible);
+        Play("touch HeroShip, Boss Trigger", "click Cripple Boss");
+        Assert.Equal(1, GameObject.Find("DragonS(Clone)").GetComponent<Boss>().Hp);
+        Play("tap KeypadPlus", "tap KeypadPlus", "tap KeypadMinus");
+        Assert.Equal(2, Time.timeScale);
+        Play("tap Keypad0", "tap KeypadMinus");
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void J25_WarpToStartOnlyEndsTheTutorial()
+    {
+        Play("tap F12", "click Warp to Start");
+        Assert.Equal(5, Gui.iTutorialState);
+        Assert.Equal(GuiManager.ScrState.STATE_TITLE, Gui.Istate);
+        Assert.Equal(0.25f, Scroll.transform.position.x);
+        Assert.Equal(0, Scroll.StopState);
+    }
+
+    [Fact]
+    public void J26_EasterEggOutlivesReloads()
+    {
+        Easteregg egg = Easteregg.Instance;
+        egg.bDreambot3000 = true;
+        Play("click Credits", "click Main Menu", "wait 1");
+        Assert.Same(egg, Easteregg.Instance);
+        Assert.True(Easteregg.Instance.bDreambot3000);
+        Assert.Equal(1, Count("Easter Egg"));
+    }
+
+    [Fact]
+    public void ScreenDelays_GameOverAfter3sAndWinAfter4s()
+    {
+        Gui.Istate = GuiManager.ScrState.STATE_PRE_GAMEOVER;
+        Play("wait 148");
+        Assert.Equal("", Shown);
+        Play("wait 4");
+        Assert.Contains("GAME OVER", Shown);
+        Assert.Equal("MusDeath", Gui.audio.clip.name);
+        Gui.Istate = GuiManager.ScrState.STATE_PRE_PLAYERWIN;
+        Play("wait 198");
+        Assert.Equal("", Shown);
+        Play("wait 4");
+        Assert.Contains("You Win!", Shown);
+    }
 }

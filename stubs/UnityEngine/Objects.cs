@@ -100,7 +100,7 @@ namespace UnityEngine
     {
         public string tag = "Untagged";
         public int layer;
-        internal bool activeSelf = true;
+        public bool activeSelf { get; internal set; } = true;
         internal bool prefab;
         internal bool kept;
         internal readonly List<Component> components = new List<Component>();
