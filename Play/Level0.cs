@@ -26,7 +26,6 @@ public static class Level0
         EnemyGun gun = Child(grunt, "Gun", -1, 0).AddComponent<EnemyGun>();
         gun.Bullet = enemyShot;
         gun.gun = gun.gameObject;
-        gun.TagToDestroy = "Player";
         heavy = Enemy<EnemyHeavy>("Heavy", 300, EnemyShip.MoveStates.MOVESTATE_ARRAY, 3);
         Turret(heavy, homingShot);
         frigate = Enemy<EnemyFrigate>("Frigate", 500, EnemyShip.MoveStates.MOVESTATE_STOP, 5);
@@ -59,8 +58,6 @@ public static class Level0
         Main m = main.AddComponent<Main>();
         m.AsteroidA = asteroid;
         m.vfxDie = explosion;
-        m.TagToDestroy = "Enemy";
-        m.cursorTexture = Art("Cursor");
 
         GameObject gui = Place("GuiManager", 0, 0);
         gui.AddComponent<AudioSource>().clip = Sound("MusTitle");
@@ -100,7 +97,6 @@ public static class Level0
         HeroShip hero = ship.AddComponent<HeroShip>();
         hero.speed = 10;
         hero.OrbitLimit = 3;
-        hero.Ship = ship;
         hero.Head = Part(ship, "Head");
         hero.Tail = Part(ship, "Tail");
         hero.Wings = Part(ship, "Wings");
@@ -220,7 +216,6 @@ public static class Level0
         e.VFXDie = explosion;
         e.VFXPoints = points;
         e.Clang = Sound("Clang");
-        e.SFXdie = Sound("EnemyDie");
         e.bmpHealthbarBKG = Art("HealthBarBack");
         e.bmpHealthbarCurrent = Art("HealthBar");
         return g;

@@ -19,7 +19,7 @@ public static class Program
         while (line != null)
         {
             GuiManager before = GuiManager.Instance;
-            string said = line == "" ? null : Run(line.Trim());
+            string said = line.Trim() == "" ? null : Run(line.Trim());
             // A level loaded at the end of the frame is shown by its first frame, as the engine draws it.
             if (GuiManager.Instance != before) Host.Frame();
             if (said != null) Console.WriteLine(said);

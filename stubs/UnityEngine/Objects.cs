@@ -12,11 +12,11 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
-        public virtual string name { get; set; }
+        public string name { get; set; }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
+            var source = (GameObject)original;
             var copies = new Dictionary<object, object>();
             GameObject copy = Copy(source, copies);
             copy.name = source.name + "(Clone)";
@@ -28,7 +28,7 @@ namespace UnityEngine
             foreach (var pair in copies)
                 if (pair.Value is MonoBehaviour)
                     Host.Send((MonoBehaviour)pair.Value, "Awake");
-            return original is Component ? (Object)copies[original] : copy;
+            return copy;
         }
 
         static GameObject Copy(GameObject source, Dictionary<object, object> copies)
@@ -189,7 +189,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
-        public override string name { get { return go.name; } set { go.name = value; } }
         public Rigidbody rigidbody { get { return go.rigidbody; } }
         public Collider collider { get { return go.collider; } }
         public Renderer renderer { get { return go.renderer; } }
