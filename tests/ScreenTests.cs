@@ -7,10 +7,11 @@ public class ScreenTests : Fixture
 {
     static string Opened(params string[] commands)
     {
+        TextWriter before = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
         Play(commands);
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(before);
         return output.ToString();
     }
 
