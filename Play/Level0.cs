@@ -24,6 +24,7 @@ public static class Level0
         weakGrunt = Enemy<EnemyGrunt>("WeakGrunt", 100, EnemyShip.MoveStates.MOVESTATE_MOVE_STRAIGHT, 1);
         grunt = Enemy<EnemyGrunt>("Grunt", 150, EnemyShip.MoveStates.MOVESTATE_WAVE, 1);
         EnemyGun gun = Child(grunt, "Gun", -1, 0).AddComponent<EnemyGun>();
+        gun.transform.localRotation = Quaternion.Euler(0, 270, 0);
         gun.Bullet = enemyShot;
         gun.gun = gun.gameObject;
         heavy = Enemy<EnemyHeavy>("Heavy", 300, EnemyShip.MoveStates.MOVESTATE_ARRAY, 3);
@@ -224,6 +225,7 @@ public static class Level0
     static void Turret(GameObject ship, GameObject bullet)
     {
         GunType turret = Child(ship, "Turret", -1, 0).AddComponent<GunType>();
+        turret.transform.localRotation = Quaternion.Euler(0, 270, 0);
         turret.Bullet = bullet;
         turret.RotationMin = 0;
         turret.RotationMax = 60;
