@@ -64,10 +64,12 @@ public class DebugFunctions : MonoBehaviour {
 		}
 		
 		if (GUILayout.Button ("Cripple Boss")) {
-			// Needs a spawned boss instance with this exact clone name, otherwise bossobj is null.
+			// Does nothing until a boss instance with this exact clone name has been spawned.
 			GameObject bossobj = GameObject.Find ("DragonS(Clone)");
-			Boss bossScript = bossobj.GetComponent<Boss> ();
-			bossScript.Hp = 1;
+			if (bossobj != null) {
+				Boss bossScript = bossobj.GetComponent<Boss> ();
+				bossScript.Hp = 1;
+			}
 		}
 		GUILayout.FlexibleSpace ();
 		GUILayout.EndArea ();

@@ -30,7 +30,7 @@ public class EnemyKamikaze : EnemyMine, iOrbit
     {
         Vector3 MoveAmount = Vector3.forward;
         MoveAmount *= Time.fixedDeltaTime;
-        // Moves one local-forward unit per physics step.
-        transform.Translate(Vector3.forward);
+        // Moves one local-forward unit per second, a fixed-step share each physics step.
+        transform.Translate(MoveAmount);
     }
 }

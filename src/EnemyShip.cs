@@ -244,7 +244,7 @@ public class EnemyShip : MonoBehaviour, iOrbit
         gameObject.layer = LayerMask.NameToLayer("Hero Weapon");
         TagToDestroy = "Enemy";
         Speed = 0;
-        transform.parent = transform;
+        transform.parent = myShip.transform;
         gameObject.tag = "Player";
     }
 
@@ -268,7 +268,9 @@ public class EnemyShip : MonoBehaviour, iOrbit
 
     protected virtual void Dead()
     {
-        // Score is added first. Remove does nothing if the ship is not in the list.
+        // A ship already dead is not counted again. Remove does nothing if the ship is not in the list.
+        if (Istate == STATE_DEAD) return;
+        Istate = STATE_DEAD;
         GuiManager.Instance.scorecount += ScoreValue;
 
         HeroShip.Instance.arSatellite.Remove(this);

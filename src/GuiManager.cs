@@ -132,7 +132,8 @@ public class GuiManager : MonoBehaviour
 			{
 				audio.clip = MusDeath;
 				audio.Play();
-				Destroy(GameObject.FindGameObjectWithTag("Bullet"));
+				foreach (GameObject bullet in GameObject.FindGameObjectsWithTag("Bullet"))
+					Destroy(bullet);
 				Paused=true;
 				Istate = ScrState.STATE_GAMEOVER;
 				// Restoring the start value lets a later death wait the full 3 seconds again,
@@ -152,9 +153,9 @@ public class GuiManager : MonoBehaviour
 			}
 			break;
 		case ScrState.STATE_TUTORIAL:
-			// GetButton is true for every frame the button is held, not only on release, so this
-			// block repeats each frame while Start is down.
-			if (Input.GetButton("Start"))
+			// Only the intro page reacts, and only when Start is let go, so later steps keep their
+			// progress.
+			if (Input.GetButtonUp("Start") && iTutorialState == STATETUT_INTRO)
 			{
 				Paused = false;
 				// Skips the intro page and goes straight to the collector hint, matching what the
@@ -946,7 +947,6 @@ public class GuiManager : MonoBehaviour
 		// Going into the game always starts the tutorial again from the intro page.
 		iTutorialState=0;
 		//play gameplay music
-		Main.Instance.SFX.PlayOneShot (MusGameplay);
 		audio.clip = MusGameplay;
 		audio.Play ();
 		Istate = ScrState.STATE_TUTORIAL;

@@ -129,6 +129,7 @@ public class HeroShip : MonoBehaviour
         // Anything still caught is flung out rather than left orbiting a dead ship.
         ReleaseOrbitingObjects();
         GuiManager.Instance.Istate = GuiManager.ScrState.STATE_PRE_GAMEOVER;
+        Istate = STATE_DEAD;
     }
    
 	/// <summary>
@@ -308,7 +309,7 @@ public class HeroShip : MonoBehaviour
     {
         if (Invincible) return;
         if (DInvincible) return;
-        // In this mode one hit kills; the switch below still runs afterwards.
+        // In this mode one hit kills; IsDead sets the dead state, so the switch below does nothing more.
         if (Easteregg.Instance.bDreambot3000)
         {
         

@@ -74,6 +74,8 @@ public class ScreenTests : Fixture
         Assert.Equal(3, Gui.iTutorialState);
         Assert.StartsWith("Release the button", Shown);
         Assert.True(Ship.KeysEnabled);
+        Play("tap Start");
+        Assert.Equal(3, Gui.iTutorialState);
         Play("release Fire1", "touch Tutorial Mine, HeroShip");
         Assert.Equal(3, Gui.iTutorialState);
         Play("touch Asteroid(Clone), Tutorial Mine");

@@ -161,10 +161,11 @@ public class WorldTests : Fixture
         EnemyShip kamikaze = Enemy<EnemyShip>(Wave.Kamikaze, 3, 0);
         Play("touch Kamikaze(Clone), Shield", "wait 5");
         Assert.Contains(kamikaze, Ship.arSatellite);
+        Assert.Equal(Ship.transform, kamikaze.transform.parent);
         Play("mouse 800 300", "release Fire1");
         Vector3 at = kamikaze.transform.position;
         Play("wait 1");
-        Assert.Equal(1, Vector3.Distance(at, kamikaze.transform.position), 3);
+        Assert.Equal(Time.fixedDeltaTime, Vector3.Distance(at, kamikaze.transform.position), 3);
     }
 
     [Fact]
